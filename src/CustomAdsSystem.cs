@@ -28,7 +28,7 @@ public class CustomAdsSystem : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("app_id", Application.identifier);
-        WWW www = new WWW(HostingURL, form);
+        using WWW www = new WWW(HostingURL, form);
 
         yield return www;
 
@@ -73,7 +73,7 @@ public class CustomAdsSystem : MonoBehaviour
     IEnumerator DownloadImage(Action<bool, Sprite> callback)
     {
         int resolution = 512;
-        WWW _url = new WWW(NonAscii(HostingURL + IconPath));
+        using WWW _url = new WWW(NonAscii(HostingURL + IconPath));
         Texture2D _text = new Texture2D(resolution, resolution, TextureFormat.ETC2_RGBA8, false);
 
         yield return _url;
@@ -82,7 +82,7 @@ public class CustomAdsSystem : MonoBehaviour
         {
             _url.LoadImageIntoTexture(_text);
 
-            if (_text == null)
+            if (_text == null || !string.IsNullOrEmpty(_url.error))
             {
                 Debug.Log("DownloadImage Error 1");
                 callback(false, null);
@@ -117,7 +117,7 @@ public class CustomAdsSystem : MonoBehaviour
         System.Text.Encoding.ASCII.EncodingName,
         new System.Text.EncoderReplacementFallback(string.Empty),
         new System.Text.DecoderExceptionFallback()),
-        System.Text.Encoding.UTF8.GetBytes(_input)));
+        System.Text.Encoding.UTF8.GetBytes(new Uri(_input).AbsoluteUri)));
 
         return ascii;
     }

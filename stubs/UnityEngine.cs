@@ -46,14 +46,14 @@ namespace UnityEngine
     }
 
     // Reads the hosting server's files below the folder that WWW_ROOT names, instead of the network.
-    public class WWW
+    public class WWW : IDisposable
     {
         public string error, text;
         byte[] bytes;
 
         public WWW(string url, WWWForm form = null)
         {
-            string path = Path.Combine(Environment.GetEnvironmentVariable("WWW_ROOT"), new Uri(url).AbsolutePath.TrimStart('/') + (form == null ? "" : form.fields["app_id"]));
+            string path = Path.Combine(Environment.GetEnvironmentVariable("WWW_ROOT"), Uri.UnescapeDataString(new Uri(url).AbsolutePath).TrimStart('/') + (form == null ? "" : form.fields["app_id"]));
             if (!File.Exists(path)) { error = "404 Not Found"; return; }
             bytes = File.ReadAllBytes(path);
             text = Encoding.UTF8.GetString(bytes);
@@ -61,10 +61,16 @@ namespace UnityEngine
 
         public void LoadImageIntoTexture(Texture2D texture)
         {
-            ImageResult image = ImageResult.FromMemory(bytes);
-            texture.width = image.Width;
-            texture.height = image.Height;
+            try
+            {
+                ImageResult image = ImageResult.FromMemory(bytes);
+                texture.width = image.Width;
+                texture.height = image.Height;
+            }
+            catch { texture.width = texture.height = 8; } // Unity's placeholder when the data is no image
         }
+
+        public void Dispose() => bytes = null;
     }
 
     public enum TextureFormat { ETC2_RGBA8 }
