@@ -73,23 +73,23 @@ public class CustomAdsSystem : MonoBehaviour
     IEnumerator DownloadImage(Action<bool, Sprite> callback)
     {
         int resolution = 512;
-        using WWW _url = new WWW(NonAscii(HostingURL + IconPath));
-        Texture2D _text = new Texture2D(resolution, resolution, TextureFormat.ETC2_RGBA8, false);
+        using WWW _www = new WWW(NonAscii(HostingURL + IconPath));
+        Texture2D _texture = new Texture2D(resolution, resolution, TextureFormat.ETC2_RGBA8, false);
 
-        yield return _url;
+        yield return _www;
 
         try
         {
-            _url.LoadImageIntoTexture(_text);
+            _www.LoadImageIntoTexture(_texture);
 
-            if (_text == null || !string.IsNullOrEmpty(_url.error))
+            if (_texture == null || !string.IsNullOrEmpty(_www.error))
             {
                 Debug.Log("DownloadImage Error 1");
                 callback(false, null);
                 yield break;
             }
 
-            Sprite _sprite = Sprite.Create(_text, new Rect(0, 0, _text.width, _text.height), new Vector2(0.5f, 0.5f), 100);
+            Sprite _sprite = Sprite.Create(_texture, new Rect(0, 0, _texture.width, _texture.height), new Vector2(0.5f, 0.5f), 100);
             callback(true, _sprite);
         }
         catch (Exception e)
