@@ -40,16 +40,16 @@ public class CustomAdsSystem : MonoBehaviour
 
         try
         {
-            string[] _text = www.text.Split('%');
+            string[] _parts = www.text.Split('%');
 
             // 1. Resimi Indir/Yukle
-            IconPath = _text[0].Trim();
+            IconPath = _parts[0].Trim();
 
             // 2. Metin
-            Description = _text[1].Trim();
+            Description = _parts[1].Trim();
 
             // 3. Tiklama Sonucu Acilacak Uygulama/Oyun
-            TargetAppID = _text[2].Trim();
+            TargetAppID = _parts[2].Trim();
 
             StartCoroutine(DownloadImage((bool IsSuccess, Sprite Icon) =>
             {
