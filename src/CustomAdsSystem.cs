@@ -73,7 +73,7 @@ public class CustomAdsSystem : MonoBehaviour
     IEnumerator DownloadImage(Action<bool, Sprite> callback)
     {
         int resolution = 512;
-        using WWW _www = new WWW(NonAscii(HostingURL + IconPath));
+        using WWW _www = new WWW(ToAscii(HostingURL + IconPath));
         Texture2D _texture = new Texture2D(resolution, resolution, TextureFormat.ETC2_RGBA8, false);
 
         yield return _www;
@@ -108,7 +108,7 @@ public class CustomAdsSystem : MonoBehaviour
 
     // Turkce karakterleri duzgun okumus olmak icin
     // Karakter convert asamasi gerekiyor
-    private string NonAscii(string _input)
+    private string ToAscii(string _input)
     {
         string ascii = System.Text.Encoding.ASCII.GetString(
         System.Text.Encoding.Convert(
