@@ -110,7 +110,7 @@ public class CustomAdsSystem : MonoBehaviour
     // Karakter convert asamasi gerekiyor
     private string ToAscii(string _input)
     {
-        string ascii = System.Text.Encoding.ASCII.GetString(
+        return System.Text.Encoding.ASCII.GetString(
         System.Text.Encoding.Convert(
         System.Text.Encoding.UTF8,
         System.Text.Encoding.GetEncoding(
@@ -118,7 +118,5 @@ public class CustomAdsSystem : MonoBehaviour
         new System.Text.EncoderReplacementFallback(string.Empty),
         new System.Text.DecoderExceptionFallback()),
         System.Text.Encoding.UTF8.GetBytes(new Uri(_input).AbsoluteUri)));
-
-        return ascii;
     }
 }
